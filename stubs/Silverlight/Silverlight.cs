@@ -101,7 +101,6 @@ namespace System.Windows
             foreach (var attribute in element.Attributes().Where(a => !a.IsNamespaceDeclaration))
             {
                 string name = attribute.Name.LocalName, value = attribute.Value;
-                var path = value.StartsWith("{Binding ") ? value[9..^1] : null;
                 if (name == "Name")
                     ((FrameworkElement)root).Names[value] = target;
                 else if (attribute.Name.Namespace != XNamespace.None)
@@ -111,8 +110,9 @@ namespace System.Windows
                 else
                 {
                     var p = type.GetProperty(name);
-                    p.SetValue(target, path == null ? (p.PropertyType == typeof(bool) ? bool.Parse(value) : value)
-                        : p.PropertyType == typeof(Binding) ? new Binding(path) : data.GetType().GetProperty(path).GetValue(data));
+                    var binding = value.StartsWith("{Binding ") ? new Binding(value[9..^1]) : null;
+                    p.SetValue(target, binding == null ? (p.PropertyType == typeof(bool) ? bool.Parse(value) : value)
+                        : p.PropertyType == typeof(Binding) ? binding : binding.ValueOf(data));
                 }
             }
             foreach (var child in element.Elements())
@@ -158,6 +158,7 @@ namespace System.Windows.Data
     {
         public Binding(string path) => Path = path;
         public string Path { get; }
+        public object ValueOf(object data) => data.GetType().GetProperty(Path).GetValue(data);
     }
 }
 

@@ -49,7 +49,7 @@ namespace Telerik.Windows.Controls
         public UIElement Header { get; }
 
         public IEnumerable<RadTreeViewItem> Items => tree.ItemsFor(tree.ItemTemplate is HierarchicalDataTemplate { ItemsSource: { } binding }
-            ? (IEnumerable)DataContext.GetType().GetProperty(binding.Path).GetValue(DataContext) : null);
+            ? (IEnumerable)binding.ValueOf(DataContext) : null);
 
         public bool IsExpanded
         {
