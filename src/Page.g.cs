@@ -11,7 +11,7 @@ namespace TreeViewLoadOnDemand
 
         private void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/TreeViewLoadOnDemand;component/main/Page.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/TreeViewLoadOnDemand;component/Page.xaml", UriKind.Relative));
             this.treeView = (RadTreeView)this.FindName("treeView");
         }
     }

@@ -8,7 +8,7 @@ namespace TreeViewLoadOnDemand
     {
         private void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/TreeViewLoadOnDemand;component/main/App.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/TreeViewLoadOnDemand;component/App.xaml", UriKind.Relative));
         }
     }
 }
